@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class StreamVideo : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    /// <summary>
+    /// Adds 5 coins before opening the video link, whether or not the video is watched.
+    /// </summary>
+    public void Playvideo()
+    {
+        int rando = PlayerPrefs.GetInt("Currency")+5;
+        PlayerPrefs.SetInt("Currency", rando);
+        Application.OpenURL("https://youtu.be/bA4-FRJ5afc");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
