@@ -207,11 +207,8 @@ public class Clickcontrollevel3 : MonoBehaviour
             }
             else
             {
-                // When both words are done, this branch starts checkover twice, since the next
-                // line runs it in every case.
                 if (GMScriptlevel3.twoletterworddone)
                 { StartCoroutine(checkover()); }
-                StartCoroutine(checkover());
                 yield return new WaitForSeconds(0.5f);
                 GMScriptlevel3.currentword = string.Empty;
                 GMScriptlevel3.firstline = false;

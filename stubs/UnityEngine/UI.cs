@@ -1,0 +1,45 @@
+// Stand-in for the Unity engine: the UI components and events the game's scripts and scenes use.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) => listeners.Add(call);
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray())
+                call();
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Image : Behaviour
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+    }
+
+    public class Slider : Behaviour
+    {
+        public float value;
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+        public Events.UnityEvent onClick = new Events.UnityEvent();
+    }
+}
