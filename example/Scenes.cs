@@ -26,7 +26,7 @@ public static class Scenes
             Words = new[] { "EAT", "RATE" }, Extras = new[] { "TEA", "ERA", "ART", "ARE" },
             Clues = new[] { "Have a meal (3)", "A speed or a price (4)" } },
         new Level { Manager = typeof(GMScriptlevel3), Tile = typeof(Clickcontrollevel3), Letters = "OWN",
-            Words = new[] { "NO", "OWN" }, Extras = new[] { "WON", "ON" },
+            Words = new[] { "NO", "OWN" }, Extras = new[] { "ON", "OW" },
             Clues = new[] { "Not yes (2)", "Belonging to you (3)" } },
         new Level { Manager = typeof(GMScriptlevel5), Tile = typeof(Clickcontrollevel5), Letters = "STONE",
             Words = new[] { "ONE", "NOTE", "STONE" }, Extras = new[] { "SET", "TEN", "NEST", "NOSE", "TOE" },

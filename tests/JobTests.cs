@@ -10,7 +10,7 @@ public class JobTests : Play
     public static TheoryData<int, string, int, string, string> Kinds = new TheoryData<int, string, int, string, string>
     {
         { 1, "RATE", 15, "TEAR", "TEA" },
-        { 2, "OWN", 10, "NOW", "WON" },
+        { 2, "OWN", 10, "NOW", "ON" },
         { 3, "STONE", 20, "TONES", "SET" },
     };
 
@@ -202,8 +202,10 @@ public class JobTests : Play
     }
 
     [Theory]
-    [MemberData(nameof(Kinds))]
-    public void HintsAndClues(int level, string target, int pay, string wrong, string extra)
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void HintsAndClues(int level)
     {
         Level(level, 125);
         Run("press closenotification", "press hint", "wait 0.05");
@@ -218,15 +220,17 @@ public class JobTests : Play
         Run("press clue", "wait 0.05");
         Assert.Equal(Scenes.Levels[level - 1].Clues.Last(), TextOf("cluetext"));
         Assert.Equal(0, Coins);
-        Run("press hint", "enter " + target[0]);
+        Run("press hint", "enter " + Scenes.Levels[level - 1].Letters[0]);
         Assert.True(Shown("buypanel"));
         Assert.Equal("", TextOf("word"));
         Assert.Equal(0, Coins);
     }
 
     [Theory]
-    [MemberData(nameof(Kinds))]
-    public void ShuffleRotatesTheLetters(int level, string target, int pay, string wrong, string extra)
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void ShuffleRotatesTheLetters(int level)
     {
         Level(level, 100);
         string letters = Scenes.Levels[level - 1].Letters;
@@ -237,8 +241,10 @@ public class JobTests : Play
     }
 
     [Theory]
-    [MemberData(nameof(Kinds))]
-    public void CompleteALevel(int level, string target, int pay, string wrong, string extra)
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void CompleteALevel(int level)
     {
         Level(level, 100);
         Run("press closenotification");
