@@ -32,7 +32,7 @@ public class JobTests : Play
 
         PlayerPrefs.SetInt("openlevel", 3);
         PlayerPrefs.SetInt("Currency", 640);
-        Host.Boot();
+        Restart();
         Run("wait 2.1");
         Assert.Equal(640, Coins);
         Assert.True(Shown("words1") && Shown("words2"));
@@ -104,7 +104,7 @@ public class JobTests : Play
         Assert.Equal(prize == 100 ? 1000 : 500 + prize, Coins);
         Assert.False(Shown("spin"));
 
-        Host.Boot();
+        Restart();
         Run("wait 2.1");
         Assert.True(Shown("wheelpanel"));
         Assert.False(Shown("spin"));

@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>Starts the example host on empty PlayerPrefs and runs its typed commands, keeping what they print.</summary>
 public abstract class Play : IDisposable
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+    string prefs = NewPrefsFile();
     readonly TextWriter console = Console.Out;
     protected readonly StringWriter Output = new StringWriter();
     protected bool Running = true;
@@ -19,6 +19,18 @@ public abstract class Play : IDisposable
         PlayerPrefs.FilePath = prefs;
         enablesound.ismute = false;
         Console.SetOut(Output);
+        Host.Boot();
+    }
+
+    static string NewPrefsFile() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+    /// <summary>A new run of the program: PlayerPrefs are read again from (a copy of) their file.</summary>
+    protected void Restart()
+    {
+        string copy = NewPrefsFile();
+        File.Copy(prefs, copy);
+        File.Delete(prefs);
+        PlayerPrefs.FilePath = prefs = copy;
         Host.Boot();
     }
 

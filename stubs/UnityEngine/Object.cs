@@ -11,20 +11,8 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-
-        /// <summary>Copies a GameObject with its children and components (field values kept), under parent when given.</summary>
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            if (original is GameObject go)
-                return (T)(Object)go.Copy(parent, go.name + "(Clone)");
-            if (original is Component c)
-            {
-                GameObject copy = c.gameObject.Copy(parent, c.gameObject.name + "(Clone)");
-                return (T)(Object)copy.components[c.gameObject.components.IndexOf(c)];
-            }
-            return (T)original.MemberwiseClone();
-        }
+        /// <summary>Copies the object with its children and components (field values kept), under parent when given.</summary>
+        public static GameObject Instantiate(GameObject original, Transform parent = null) => original.Copy(parent, original.name + "(Clone)");
 
         /// <summary>Destroys at the end of the current frame.</summary>
         public static void Destroy(Object obj) => Engine.DestroyLater(obj);
@@ -40,8 +28,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isAsset;
         bool active = true;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
