@@ -15,6 +15,27 @@ public class RuleTests : Play
         Assert.Equal(0, Coins);
     }
 
+    [Theory]
+    [InlineData(1, "TAR")]
+    [InlineData(3, "TONE")]
+    public void AWrongShorterWordCostsNothing(int level, string word)
+    {
+        Level(level, 100);
+        Run("press closenotification");
+        Drag(word);
+        Assert.Equal(100, Coins);
+    }
+
+    [Fact]
+    public void TheClueButtonLocksWhenTheCluesRunOut()
+    {
+        Level(1, 100);
+        Run("press closenotification", "press clue", "press clue", "wait 0.05");
+        Assert.Equal("Have a meal (3)", TextOf("cluetext"));
+        Assert.False(Find("clue").GetComponent<Button>().interactable);
+        Assert.Equal(50, Coins);
+    }
+
     [Fact]
     public void RunningOutOfHintsMarksTheWordsDoneAndEndsTheLevel()
     {
