@@ -10,7 +10,7 @@ namespace UnityEngine
         public readonly string className;
         public readonly List<(string method, object[] args)> calls = new List<(string, object[])>();
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             this.className = className;
         }

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: the assets and components the game's scripts use.
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -45,22 +44,18 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>No animation runs here.</summary>
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
-        public void SetBool(string name, bool value) => bools[name] = value;
-
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+        public void SetBool(string name, bool value) { }
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
 
-        /// <summary>Plays only while the source is enabled.</summary>
-        public void Play() => isPlaying = enabled;
+        /// <summary>No sound device here.</summary>
+        public void Play() { }
     }
 
     /// <summary>An orthographic camera showing 100 screen pixels per world unit, the screen's origin at its position.</summary>

@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<Object> pendingDestroy = new List<Object>();
+        static readonly List<GameObject> pendingDestroy = new List<GameObject>();
         internal static int frameCount;
 
         /// <summary>Empties the scene and the clock, for a fresh start.</summary>
@@ -34,14 +34,6 @@ namespace UnityEngine
             frameCount = 0;
             Input.touches = new Touch[0];
             SceneManagement.SceneManager.Reset();
-        }
-
-        /// <summary>Runs frames for that many seconds of game time.</summary>
-        public static void Run(float seconds)
-        {
-            int frames = (int)Math.Round(seconds / FrameTime);
-            for (int i = 0; i < frames; i++)
-                Frame();
         }
 
         public static void Frame()
@@ -70,7 +62,7 @@ namespace UnityEngine
                 if (c.waiting is WaitForEndOfFrame)
                     Step(c);
             }
-            foreach (Object o in pendingDestroy.ToList())
+            foreach (GameObject o in pendingDestroy.ToList())
                 DestroyNow(o);
             pendingDestroy.Clear();
             SceneManagement.SceneManager.Advance();
@@ -80,12 +72,6 @@ namespace UnityEngine
         public static GameObject MakeAsset(GameObject go)
         {
             objects.Remove(go);
-            go.isAsset = true;
-            foreach (Component c in go.components)
-                if (c is MonoBehaviour b)
-                    behaviours.Remove(b);
-            foreach (Transform child in go.transform.children)
-                MakeAsset(child.gameObject);
             return go;
         }
 
@@ -96,9 +82,7 @@ namespace UnityEngine
                 return;
             try
             {
-                object result = m.Invoke(b, null);
-                if (result is IEnumerator routine)
-                    StartCoroutine(b, routine);
+                m.Invoke(b, null);
             }
             catch (TargetInvocationException e)
             {
@@ -145,42 +129,30 @@ namespace UnityEngine
                 c.resumeAt = Time.time + w.seconds;
         }
 
-        internal static void DestroyLater(Object obj)
+        internal static void DestroyLater(GameObject obj)
         {
             if (obj != null && !pendingDestroy.Contains(obj))
                 pendingDestroy.Add(obj);
         }
 
-        internal static void DestroyNow(Object obj)
+        internal static void DestroyNow(GameObject go)
         {
-            if (obj == null || obj.destroyed)
+            if (go == null || go.destroyed)
                 return;
-            obj.destroyed = true;
-            if (obj is GameObject go)
+            go.destroyed = true;
+            foreach (Transform child in go.transform.children.ToList())
+                DestroyNow(child.gameObject);
+            go.transform.SetParent(null);
+            objects.Remove(go);
+            foreach (Component c in go.components)
             {
-                foreach (Transform child in go.transform.children.ToList())
-                    DestroyNow(child.gameObject);
-                go.transform.SetParent(null);
-                objects.Remove(go);
-                foreach (Component c in go.components)
+                c.destroyed = true;
+                if (c is MonoBehaviour b)
                 {
-                    c.destroyed = true;
-                    if (c is MonoBehaviour b)
-                        Forget(b);
+                    behaviours.Remove(b);
+                    StopCoroutines(b);
                 }
             }
-            else if (obj is Component comp)
-            {
-                comp.gameObject.components.Remove(comp);
-                if (comp is MonoBehaviour b)
-                    Forget(b);
-            }
-        }
-
-        static void Forget(MonoBehaviour b)
-        {
-            behaviours.Remove(b);
-            StopCoroutines(b);
         }
     }
 }

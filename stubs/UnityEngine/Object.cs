@@ -15,10 +15,10 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Transform parent = null) => original.Copy(parent, original.name + "(Clone)");
 
         /// <summary>Destroys at the end of the current frame.</summary>
-        public static void Destroy(Object obj) => Engine.DestroyLater(obj);
+        public static void Destroy(GameObject obj) => Engine.DestroyLater(obj);
 
         /// <summary>Destroys at once; an object already destroyed is left alone.</summary>
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) => Engine.DestroyNow(obj);
+        public static void DestroyImmediate(GameObject obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
 
         public override string ToString() => name;
     }
@@ -26,7 +26,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool isAsset;
         bool active = true;
 
         public GameObject(string name)
@@ -55,7 +54,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             c.Attach(this);
             components.Add(c);
-            if (c is MonoBehaviour b && !isAsset)
+            if (c is MonoBehaviour b)
                 Engine.behaviours.Add(b);
             return c;
         }

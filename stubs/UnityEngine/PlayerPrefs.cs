@@ -41,9 +41,9 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Data.ContainsKey(key);
 
-        public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static int GetInt(string key) => Data.TryGetValue(key, out object v) && v is int i ? i : 0;
 
-        public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static string GetString(string key) => Data.TryGetValue(key, out object v) && v is string s ? s : "";
 
         public static void SetInt(string key, int value) => Set(key, value);
 
