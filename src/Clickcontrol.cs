@@ -43,9 +43,8 @@ public class Clickcontrol : MonoBehaviour
     void Update()
     {
         // Fraction of extra words found. Example: 4 extra, 1 left gives (4-1)/4 = 0.75. When
-        // extrawordcounting is 0 this yields NaN, and Clamp01 then gives a value checkover does
-        // not rely on.
-        float value = (float)(extrawordcounting - GMscript.extrawordslist.Count) / extrawordcounting;
+        // extrawordcounting is 0 it divides by 1 and gives 0.
+        float value = (float)(extrawordcounting - GMscript.extrawordslist.Count) / Mathf.Max(extrawordcounting, 1);
         extrawords.value = Mathf.Clamp01(value);
         countextra.text = string.Empty + (extrawordcounting - GMscript.extrawordslist.Count) + " / " + (extrawordcounting);
 
@@ -70,7 +69,7 @@ public class Clickcontrol : MonoBehaviour
                 Debug.Log("Current word is" + GMscript.currentword);
                 StartCoroutine(checkword());
             }
-            if (GMscript.fourletterworddone == true && GMscript.threeletterworddone == true)
+            if (GMscript.fourletterworddone == true && GMscript.threeletterworddone == true && checkedifover == false)
             {
                 StartCoroutine(checkover());
             }
@@ -100,7 +99,7 @@ public class Clickcontrol : MonoBehaviour
     /// </summary>
     IEnumerator checkword()
     {
-        if (GMscript.fourletterworddone == true && GMscript.threeletterworddone == true)
+        if (GMscript.fourletterworddone == true && GMscript.threeletterworddone == true && checkedifover == false)
         {
             StartCoroutine(checkover());
         }
@@ -246,7 +245,7 @@ public class Clickcontrol : MonoBehaviour
 
             else
             {
-                if (GMscript.threeletterworddone == true)
+                if (GMscript.threeletterworddone == true && checkedifover == false)
                 {
                     StartCoroutine(checkover());
                 }

@@ -38,9 +38,8 @@ public class Clickcontrollevel3 : MonoBehaviour
     void Update()
     {
         // Fraction of bonus words already found, e.g. 4 bonus words with 1 left gives (4-1)/4 =
-        // 0.75. When extrawordcounting is 0 the division is 0/0, which gives NaN in floating
-        // point, not an exception.
-        var score = (float)(extrawordcounting - GMScriptlevel3.extrawordslist.Count) / (float)extrawordcounting;
+        // 0.75. When extrawordcounting is 0 it divides by 1 and gives 0.
+        var score = (float)(extrawordcounting - GMScriptlevel3.extrawordslist.Count) / (float)Mathf.Max(extrawordcounting, 1);
         // Clamp01 keeps the slider in 0..1 even if the list holds more words than
         // extrawordcounting says.
         extrawords.value = Mathf.Clamp01(score);
@@ -63,8 +62,8 @@ public class Clickcontrollevel3 : MonoBehaviour
             }
 
             // Entering a tile after both words are done also starts checkover, beside the poll in
-            // hining.
-            if (GMScriptlevel3.twoletterworddone && GMScriptlevel3.threeletterworddone)
+            // hining, unless it already ran.
+            if (GMScriptlevel3.twoletterworddone && GMScriptlevel3.threeletterworddone && !checkedifover)
             {
                 StartCoroutine(checkover());
             }
@@ -92,7 +91,7 @@ public class Clickcontrollevel3 : MonoBehaviour
     /// </summary>
     IEnumerator checkword()
     {
-        if (GMScriptlevel3.twoletterworddone && GMScriptlevel3.threeletterworddone)
+        if (GMScriptlevel3.twoletterworddone && GMScriptlevel3.threeletterworddone && !checkedifover)
         { StartCoroutine(checkover());     }
         bool found = false;
         if (!GMScriptlevel3.threeletterworddone || !GMScriptlevel3.twoletterworddone)
@@ -207,7 +206,7 @@ public class Clickcontrollevel3 : MonoBehaviour
             }
             else
             {
-                if (GMScriptlevel3.twoletterworddone)
+                if (GMScriptlevel3.twoletterworddone && !checkedifover)
                 { StartCoroutine(checkover()); }
                 yield return new WaitForSeconds(0.5f);
                 GMScriptlevel3.currentword = string.Empty;
@@ -245,7 +244,7 @@ public class Clickcontrollevel3 : MonoBehaviour
             }
             else
             {
-                if (GMScriptlevel3.threeletterworddone)
+                if (GMScriptlevel3.threeletterworddone && !checkedifover)
                 { StartCoroutine(checkover()); }
                 yield return new WaitForSeconds(0.5f);
                 GMScriptlevel3.currentword = string.Empty;

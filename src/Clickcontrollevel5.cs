@@ -50,9 +50,9 @@ public class Clickcontrollevel5 : MonoBehaviour
     void Update()
     {
 		// Fraction of extra words found, since found words are removed from the static list.
-		// Example: 4 total with 1 left gives (4 - 1) / 4 = 0.75. With extrawordcounting at 0 this
-		// is a float division by zero, which Clamp01 does not turn into a number.
-		float percentage = ((float)extrawordcounting - (float)GMScriptlevel5.extrawordslist.Count)/extrawordcounting;
+		// Example: 4 total with 1 left gives (4 - 1) / 4 = 0.75. With extrawordcounting at 0 it
+		// divides by 1 and gives 0.
+		float percentage = ((float)extrawordcounting - (float)GMScriptlevel5.extrawordslist.Count)/Mathf.Max(extrawordcounting, 1);
         
 		extrawords.value = Mathf.Clamp01(percentage);
 		countextra.text = string.Empty + (extrawordcounting - GMScriptlevel5.extrawordslist.Count) +" / "+ extrawordcounting;
@@ -80,7 +80,7 @@ public class Clickcontrollevel5 : MonoBehaviour
                     StartCoroutine(checkword());
 					
                 }
-                if (GMScriptlevel5.fourletterworddone && GMScriptlevel5.threeletterworddone && GMScriptlevel5.fiveletterworddone)
+                if (GMScriptlevel5.fourletterworddone && GMScriptlevel5.threeletterworddone && GMScriptlevel5.fiveletterworddone && !checkedifover)
 					StartCoroutine(checkover ());
 			}
         
@@ -106,7 +106,7 @@ public class Clickcontrollevel5 : MonoBehaviour
     /// </summary>
     IEnumerator checkword()
     {
-		if (GMScriptlevel5.fourletterworddone && GMScriptlevel5.threeletterworddone && GMScriptlevel5.fiveletterworddone)
+		if (GMScriptlevel5.fourletterworddone && GMScriptlevel5.threeletterworddone && GMScriptlevel5.fiveletterworddone && !checkedifover)
 			StartCoroutine(checkover ());
 		bool found = false;
         if (!GMScriptlevel5.threeletterworddone || !GMScriptlevel5.fourletterworddone || !GMScriptlevel5.fiveletterworddone)
@@ -231,7 +231,7 @@ public class Clickcontrollevel5 : MonoBehaviour
             }
             else
             {
-				if (GMScriptlevel5.fourletterworddone && GMScriptlevel5.threeletterworddone)
+				if (GMScriptlevel5.fourletterworddone && GMScriptlevel5.threeletterworddone && !checkedifover)
 					StartCoroutine(checkover ());
                 yield return new WaitForSeconds(0.5f);
                 GMScriptlevel5.currentword = string.Empty;
@@ -271,7 +271,7 @@ public class Clickcontrollevel5 : MonoBehaviour
             }
             else
             {
-				if (GMScriptlevel5.threeletterworddone && GMScriptlevel5.fiveletterworddone)
+				if (GMScriptlevel5.threeletterworddone && GMScriptlevel5.fiveletterworddone && !checkedifover)
 					StartCoroutine(checkover ());
                 yield return new WaitForSeconds(0.5f);
                 GMScriptlevel5.currentword = string.Empty;
@@ -310,7 +310,8 @@ public class Clickcontrollevel5 : MonoBehaviour
             {
 				if (GMScriptlevel5.fourletterworddone && GMScriptlevel5.fiveletterworddone)
 				{
-					StartCoroutine(checkover ());
+					if (!checkedifover)
+						StartCoroutine(checkover ());
                     yield return new WaitForSeconds(0.5f);
                     GMScriptlevel5.currentword = string.Empty;
                     GMScriptlevel5.firstline = false;

@@ -38,6 +38,7 @@ public class GMScriptlevel3 : MonoBehaviour
     public static List<GameObject> perlinelist = new List<GameObject>();
     public List<string> extrawords = new List<string>();
     public static int color;
+    GameObject lineobj;
     int cluecount;
     public string[] cluehints;
     public Text cluehinttext;
@@ -282,7 +283,7 @@ public class GMScriptlevel3 : MonoBehaviour
             if (firstline)
             {
                 // For each touch still down, the line from the last tile to the pointer is drawn
-                // as a new copy every frame. These copies are not added to perlinelist.
+                // as a new copy every frame, replacing the last frame's copy.
                 foreach (Touch touch in Input.touches)
                 {
 
@@ -306,7 +307,8 @@ public class GMScriptlevel3 : MonoBehaviour
                         }
 
                         else { setpink(); }
-                        Instantiate(line);
+                        Destroy(lineobj);
+                        lineobj = Instantiate(line);
                     }
                     else if (touch.phase == TouchPhase.Ended)
                     {

@@ -60,6 +60,7 @@ public class GMScriptlevel5 : MonoBehaviour
     public Texture ofline;
     public static int cd;					      //Currency
     public static int color;				      //color of line 0 white
+    private GameObject lineobj;                   //copy of line last drawn
 
     public List<string> extrawords = new List<string>();
     /// <summary>
@@ -336,9 +337,10 @@ public class GMScriptlevel5 : MonoBehaviour
                     }
 
 
-                    // A new line object is made for each active touch every frame and is never
-                    // added to perlinelist, so checkfound does not remove it.
-                    Instantiate(line);
+                    // A new line object is made for each active touch every frame, and the one from
+                    // before is removed.
+                    Destroy(lineobj);
+                    lineobj = Instantiate(line);
                 }
                 else if (t.phase == TouchPhase.Ended)
                 {

@@ -55,6 +55,7 @@ public class GMscript : MonoBehaviour
     /// </summary>
     public static int cc;
     public static int color;
+    private GameObject lineobj;
 
     // Use this for initialization
     void Start()
@@ -340,9 +341,10 @@ public class GMscript : MonoBehaviour
                             setpink();
                         }
 
-                        // A new copy of the line is spawned every frame a touch is held, leaving a
-                        // trail of segments.
-                        Instantiate(line);
+                        // A new copy of the line is spawned every frame a touch is held and the
+                        // last frame's copy is removed, so one segment follows the finger.
+                        Destroy(lineobj);
+                        lineobj = Instantiate(line);
                     }
                     else if (touch.phase == TouchPhase.Ended)
                     {

@@ -44,9 +44,9 @@ public class SpinWheel : MonoBehaviour
         }
         else
         {
-            // First ever run stores today too, but the spin stays available because the button is
-            // only hidden when the date was already stored on entry.
-            PlayerPrefs.SetString("setdate1", _date.Date.ToString("yy-MM-dd"));
+            // First ever run stores no date, so the spin stays available, also on a later visit the
+            // same day, until one is used.
+            PlayerPrefs.SetString("setdate1", string.Empty);
         }
         spinning = false;
         // Integer division: with 7 prizes this gives 51, not 51.43, so slices must divide 360

@@ -18,8 +18,9 @@ public class openlevels : MonoBehaviour
     
     void Start()
     {
-        // Shadows the button list field; this.level below refers to the list.
-        int level = PlayerPrefs.GetInt("openlevel");
+        // Shadows the button list field; this.level below refers to the list. With no saved value
+        // GetInt returns 0, which counts as level 1 open.
+        int level = Mathf.Max(PlayerPrefs.GetInt("openlevel"), 1);
         // Six levels per page: open level 7–12 shows page 1, 13–18 page 2, and anything above 42
         // page 7.
         if (level > 42)
@@ -101,8 +102,6 @@ public class openlevels : MonoBehaviour
             fox[i].SetActive(false);
         }
 
-        // Needs openlevel of at least 1; with no saved value GetInt returns 0 and this index is
-        // -1.
         fox[level - 1].SetActive(true);
     }
 

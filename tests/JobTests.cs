@@ -43,8 +43,12 @@ public class JobTests : Play
     public void LevelSelectOpensUpToTheOpenLevel()
     {
         PlayerPrefs.SetInt("HasPlayed", 1);
+        Run("wait 2.1");
+        Assert.True(Find("level1").GetComponent<Button>().interactable && Shown("fox1"));
+
         PlayerPrefs.SetInt("openlevel", 2);
         PlayerPrefs.SetInt("stars1", 3);
+        Restart();
         Run("wait 2.1");
         Assert.True(Shown("page1"));
         Assert.Equal(new[] { true, true, false, false }, Enumerable.Range(1, 4).Select(i => Find("level" + i).GetComponent<Button>().interactable));
@@ -90,6 +94,8 @@ public class JobTests : Play
     [Fact]
     public void DailyWheelPaysItsPrizeOnceADay()
     {
+        Run("wait 2.1");
+        Restart();
         Run("wait 2.1");
         GameObject wheel = Find("wheel");
         Run("press spin");
@@ -183,6 +189,7 @@ public class JobTests : Play
         Assert.Equal("", TextOf("word"));
         Run("release", "press closenotification");
         Drag(wrong);
+        Assert.Single(FingerLines());
         Assert.Equal(99, Coins);
         Run("press blue", "enter " + target[0], "enter " + target[1]);
         Color colour = Find("chalkline(Clone)").GetComponent<LineRenderer>().startColor;
@@ -200,6 +207,8 @@ public class JobTests : Play
         Assert.Equal("1 / " + extras, TextOf("extracount"));
         Assert.Equal(1f / extras, Find("extraslider").GetComponent<Slider>().value, 3);
     }
+
+    static GameObject[] FingerLines() => SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.name == "fingerline(Clone)").ToArray();
 
     [Theory]
     [InlineData(1)]

@@ -78,6 +78,8 @@ namespace UnityEngine
                 return 1f;
             return value;
         }
+
+        public static int Max(int a, int b) => a > b ? a : b;
     }
 
     public static class Random
