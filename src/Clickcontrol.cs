@@ -165,7 +165,7 @@ public class Clickcontrol : MonoBehaviour
                 {
                     found = true;
                     matka.SetActive(true);
-                    GMscript.cc = GMscript.cc + 5;
+                    GMscript.coins = GMscript.coins + 5;
                     // Removing the word makes it count only once and raises the progress fraction
                     // computed in Update.
                     GMscript.extrawordslist.Remove(GMscript.extrawordslist[i]);
@@ -210,7 +210,7 @@ public class Clickcontrol : MonoBehaviour
 
                         GMscript.fourletterword = true;
                         GMscript.firstline = false;
-                        GMscript.cc = GMscript.cc + 15;
+                        GMscript.coins = GMscript.coins + 15;
                         popup.SetActive(true);
                         popuptext.text = "Jackpot!";
                         for (int i = 0; i < GMscript.perlinelist.Count; i++)
@@ -229,9 +229,9 @@ public class Clickcontrol : MonoBehaviour
                     {
                         GMscript.currentword = "Wrong!";
                         GMscript.currentword = string.Empty;
-                        if (GMscript.cc > 0)
+                        if (GMscript.coins > 0)
                         {
-                            GMscript.cc--;
+                            GMscript.coins--;
                         }
                         GMscript.firstline = false;
                         for (int i = 0; i < GMscript.perlinelist.Count; i++)
@@ -274,7 +274,7 @@ public class Clickcontrol : MonoBehaviour
 
                     GMscript.threeletterword = true;
                     GMscript.firstline = false;
-                    GMscript.cc = GMscript.cc + 10;
+                    GMscript.coins = GMscript.coins + 10;
                     popup.SetActive(true);
                     popuptext.text = "Amazing!";
                     for (int i = 0; i < GMscript.perlinelist.Count; i++)

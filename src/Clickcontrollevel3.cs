@@ -141,7 +141,7 @@ public class Clickcontrollevel3 : MonoBehaviour
                 if (GMScriptlevel3.currentword == GMScriptlevel3.extrawordslist[i])
                 {
                     found = true; matka.SetActive(true);
-                    GMScriptlevel3.ca = GMScriptlevel3.ca + 5;
+                    GMScriptlevel3.coins = GMScriptlevel3.coins + 5;
                     // A bonus word is removed once found, so it pays 5 only once and the progress
                     // counter in Update rises.
                     GMScriptlevel3.extrawordslist.Remove(GMScriptlevel3.extrawordslist[i]);
@@ -175,7 +175,7 @@ public class Clickcontrollevel3 : MonoBehaviour
                     if (GMScriptlevel3.currentword == threefinalworld)
                     {
                         GMScriptlevel3.threeletterword = true;
-                        GMScriptlevel3.ca = GMScriptlevel3.ca + 10;
+                        GMScriptlevel3.coins = GMScriptlevel3.coins + 10;
                         popup.SetActive(true); popuptext.text = "Amazing!";
 
                         GMScriptlevel3.firstline = false;
@@ -194,7 +194,7 @@ public class Clickcontrollevel3 : MonoBehaviour
                         GMScriptlevel3.currentword = string.Empty;
                         // A wrong three-letter word costs one coin but never takes the balance
                         // below zero.
-                        if (GMScriptlevel3.ca > 0) { GMScriptlevel3.ca = GMScriptlevel3.ca - 1; }
+                        if (GMScriptlevel3.coins > 0) { GMScriptlevel3.coins = GMScriptlevel3.coins - 1; }
                         GMScriptlevel3.firstline = false;
                         for (int j = 0; j < GMScriptlevel3.perlinelist.Count; j++)
                         {
@@ -229,7 +229,7 @@ public class Clickcontrollevel3 : MonoBehaviour
                     if (GMScriptlevel3.currentword == twofinalworld)
                     {
                         GMScriptlevel3.twoletterword = true;
-                        GMScriptlevel3.ca = GMScriptlevel3.ca + 15;
+                        GMScriptlevel3.coins = GMScriptlevel3.coins + 15;
                         popup.SetActive(true); popuptext.text = "Jackpot!";
 
                         GMScriptlevel3.firstline = false;

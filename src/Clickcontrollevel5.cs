@@ -156,7 +156,7 @@ public class Clickcontrollevel5 : MonoBehaviour
                 {
                     found = true;
                     matka.SetActive(true);
-                    GMScriptlevel5.cd = GMScriptlevel5.cd + 5;
+                    GMScriptlevel5.coins = GMScriptlevel5.coins + 5;
 					// The matched extra word is removed, so it pays its 5 coins once and the
 					// slider in Update moves forward.
 					GMScriptlevel5.extrawordslist.Remove (GMScriptlevel5.extrawordslist [parse]);
@@ -195,7 +195,7 @@ public class Clickcontrollevel5 : MonoBehaviour
                         // Only the flag is set here; GMScriptlevel5.Update copies the letters onto
                         // the board, then sets fiveletterworddone and clears currentword.
                         GMScriptlevel5.fiveletterword = true;
-                        GMScriptlevel5.cd = GMScriptlevel5.cd + 20;
+                        GMScriptlevel5.coins = GMScriptlevel5.coins + 20;
                         popup.SetActive(true);
                         popuptext.text = "MegaBonus!";
                         GMScriptlevel5.firstline = false;
@@ -215,9 +215,9 @@ public class Clickcontrollevel5 : MonoBehaviour
                         GMScriptlevel5.currentword = string.Empty;
                         // A wrong five-letter word costs one coin, never taking the balance below
                         // 0.
-                        if (GMScriptlevel5.cd > 0)
+                        if (GMScriptlevel5.coins > 0)
                         {
-                            GMScriptlevel5.cd--;
+                            GMScriptlevel5.coins--;
                         }
                         yield return new WaitForSeconds(0.5f);
                         GMScriptlevel5.currentword = string.Empty;
@@ -255,7 +255,7 @@ public class Clickcontrollevel5 : MonoBehaviour
                     if (GMScriptlevel5.currentword == fourfinalworld)
                     {
                         GMScriptlevel5.fourletterword = true;
-                        GMScriptlevel5.cd = GMScriptlevel5.cd + 15;
+                        GMScriptlevel5.coins = GMScriptlevel5.coins + 15;
                         popup.SetActive(true);
                         popuptext.text = "Jackpot!";
                         GMScriptlevel5.firstline = false;
@@ -292,7 +292,7 @@ public class Clickcontrollevel5 : MonoBehaviour
                     if (GMScriptlevel5.currentword == threefinalworld)
                     {
                         GMScriptlevel5.threeletterword = true;
-                        GMScriptlevel5.cd = GMScriptlevel5.cd + 10;
+                        GMScriptlevel5.coins = GMScriptlevel5.coins + 10;
                         popup.SetActive(true);
                         popuptext.text = "Amazing!";
                         GMScriptlevel5.firstline = false;

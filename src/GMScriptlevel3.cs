@@ -33,7 +33,7 @@ public class GMScriptlevel3 : MonoBehaviour
     public Button hintbutton, cluebutton;
     public Text currency;
     public Texture ofline;
-    public static int ca;
+    public static int coins;
     public static List<string> extrawordslist = new List<string>();
     public static List<GameObject> perlinelist = new List<GameObject>();
     public List<string> extrawords = new List<string>();
@@ -67,7 +67,7 @@ public class GMScriptlevel3 : MonoBehaviour
         {
             extrawordslist.Add(extrawords[i]);
         }
-        ca = PlayerPrefs.GetInt("Currency");
+        coins = PlayerPrefs.GetInt("Currency");
         // (-1,-1,-1) marks that no tile has been touched yet; the first tile of a swipe replaces
         // it before any segment uses it.
         previous = new Vector3(-1, -1, -1);
@@ -79,7 +79,7 @@ public class GMScriptlevel3 : MonoBehaviour
     /// </summary>
     public void Cluereveal()
     {
-        if (ca >= 25)
+        if (coins >= 25)
         {
             if (cluecount == 0)
             {
@@ -97,8 +97,8 @@ public class GMScriptlevel3 : MonoBehaviour
                 {
                     cluehinttext.text = cluehints[cluecount - 1];
                     cluecount = cluecount - 1;
-                    ca = ca - 25;
-                    if (ca < 0) { ca = 0; }
+                    coins = coins - 25;
+                    if (coins < 0) { coins = 0; }
 
                     if (cluecount == 0)
                     {
@@ -133,7 +133,7 @@ public class GMScriptlevel3 : MonoBehaviour
     /// </summary>
     public void Hintreveal()
     {
-        if (ca >= 25)
+        if (coins >= 25)
         {
             hintbutton.interactable = true;
             if (threehintcount == 0 && twohintcount == 0)
@@ -147,8 +147,8 @@ public class GMScriptlevel3 : MonoBehaviour
                 {
                     threeletterHints[threehintcount - 1].GetComponent<TextMesh>().text = threeletterhinthintis[threehintcount - 1];
                     threehintcount = threehintcount - 1;
-                    ca = ca - 25;
-                    if (ca < 0) { ca = 0; }
+                    coins = coins - 25;
+                    if (coins < 0) { coins = 0; }
                 }
 
             }
@@ -160,8 +160,8 @@ public class GMScriptlevel3 : MonoBehaviour
                     {
                         twoletterHints[twohintcount - 1].GetComponent<TextMesh>().text = twoletterhinthintis[twohintcount - 1];
                         twohintcount = twohintcount - 1;
-                        ca = ca - 25;
-                        if (ca < 0) { ca = 0; }
+                        coins = coins - 25;
+                        if (coins < 0) { coins = 0; }
                     }
 
                 }
@@ -245,9 +245,9 @@ public class GMScriptlevel3 : MonoBehaviour
     void Update()
     {
         showword.text = currentword;
-        // ca is clamped here and saved every frame, so a coin change is stored within one frame.
-        if (ca < 0) { ca = 0; }
-        PlayerPrefs.SetInt("Currency", ca);
+        // Coins are clamped here and saved every frame, so a coin change is stored within one frame.
+        if (coins < 0) { coins = 0; }
+        PlayerPrefs.SetInt("Currency", coins);
 
         if (!twoletterworddone)
         {

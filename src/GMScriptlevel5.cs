@@ -58,7 +58,7 @@ public class GMScriptlevel5 : MonoBehaviour
 	public Button cluebutton;				      //Buttonto call Cluereveal
     public Text currency;					      //UI text to show currency 
     public Texture ofline;
-    public static int cd;					      //Currency
+    public static int coins;					      //Currency
     public static int color;				      //color of line 0 white
     private GameObject lineobj;                   //copy of line last drawn
 
@@ -99,7 +99,7 @@ public class GMScriptlevel5 : MonoBehaviour
         {
             extrawordslist.Add(extrawords[i]);
         }
-        cd = PlayerPrefs.GetInt("Currency");
+        coins = PlayerPrefs.GetInt("Currency");
         // Stands for no letter reached yet; the first letter of a drag replaces it.
         previous = new Vector3(-1, -1, -1);
     }
@@ -107,7 +107,7 @@ public class GMScriptlevel5 : MonoBehaviour
     public void Cluereveal()
     {		
         // Each clue costs 25 coins; with fewer coins the buy panel opens instead.
-        if (cd >= 25) {
+        if (coins >= 25) {
 
 			if (cluecount == 0) {
 				cluebutton.interactable = false;
@@ -121,10 +121,10 @@ public class GMScriptlevel5 : MonoBehaviour
 					cluehinttext.text = cluehints [cluecount - 1];
 
 					cluecount--;
-                    cd = cd - 25;
-                    if(cd<0)
+                    coins = coins - 25;
+                    if(coins<0)
                     {
-                        cd = 0;
+                        coins = 0;
                     }
 					if (cluecount == 0) {
 						cluebutton.interactable = false;
@@ -148,7 +148,7 @@ public class GMScriptlevel5 : MonoBehaviour
     /// </summary>
     public void Hintreveal()
     {
-        if (cd >= 25)
+        if (coins >= 25)
         {
             hintbutton.interactable = true;
 			if(threehintcount==0 && fourhintcount == 0 && fivehintcount == 0)
@@ -159,10 +159,10 @@ public class GMScriptlevel5 : MonoBehaviour
                 {
                     threeletterHints[threehintcount - 1].GetComponent<TextMesh>().text = threeletterhinthintis[threehintcount - 1];
                     threehintcount--;
-                    cd = cd - 25;
-                    if (cd < 0)
+                    coins = coins - 25;
+                    if (coins < 0)
                     {
-                        cd = 0;
+                        coins = 0;
                     }
                 }
             }
@@ -172,10 +172,10 @@ public class GMScriptlevel5 : MonoBehaviour
                 {
                     fourletterHints[fourhintcount - 1].GetComponent<TextMesh>().text = fourletterhinthintis[fourhintcount - 1];
                     fourhintcount--;
-                    cd = cd - 25;
-                    if (cd < 0)
+                    coins = coins - 25;
+                    if (coins < 0)
                     {
-                        cd = 0;
+                        coins = 0;
                     }
                 }
             }
@@ -185,10 +185,10 @@ public class GMScriptlevel5 : MonoBehaviour
                 {
                     fiveletterHints[fivehintcount - 1].GetComponent<TextMesh>().text = fiveletterhinthintis[fivehintcount - 1];
                     fivehintcount--;
-                    cd = cd - 25;
-                    if (cd < 0)
+                    coins = coins - 25;
+                    if (coins < 0)
                     {
-                        cd = 0;
+                        coins = 0;
                     }
                 }
             }
@@ -264,14 +264,14 @@ public class GMScriptlevel5 : MonoBehaviour
     void Update()
     {
         showword.text = currentword;                         //Show current word formed
-        if (cd < 0)                                    //Set currency to 0 if negatie
+        if (coins < 0)                                    //Set currency to 0 if negatie
         {
-            cd = 0;
+            coins = 0;
         }
 
 
         // Coins are saved every frame, so any change, such as hint costs, persists at once.
-        PlayerPrefs.SetInt("Currency", cd);
+        PlayerPrefs.SetInt("Currency", coins);
         // four letter word 
         if (!fourletterworddone && fourletterword) 
         {

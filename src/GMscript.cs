@@ -53,7 +53,7 @@ public class GMscript : MonoBehaviour
     /// Cached coin balance; Update writes it back to the "Currency" pref every frame, so changes
     /// elsewhere to that pref are overwritten while this scene runs.
     /// </summary>
-    public static int cc;
+    public static int coins;
     public static int color;
     private GameObject lineobj;
 
@@ -86,7 +86,7 @@ public class GMscript : MonoBehaviour
             extrawordslist.Add(extrawords[z]);
         }
 
-        cc = PlayerPrefs.GetInt("Currency");
+        coins = PlayerPrefs.GetInt("Currency");
         // (-1,-1,-1) marks "no previous point yet" for the first line segment.
         previous = new Vector3(-1, -1, -1);
         
@@ -98,7 +98,7 @@ public class GMscript : MonoBehaviour
     /// </summary>
     public void Cluereveal()
     {
-        if (cc >= 25)
+        if (coins >= 25)
         {
             // Button state is set before spending so a press with no clues left only disables it.
             if (cluecount == 0)
@@ -117,11 +117,11 @@ public class GMscript : MonoBehaviour
                     cluehinttext.text = cluehints[cluecount - 1];
                     cluecount--;
 
-                    cc -= 25;
-                    // Cannot go negative here, since cc was at least 25; the clamp keeps the rule
+                    coins -= 25;
+                    // Cannot go negative here, since coins were at least 25; the clamp keeps the rule
                     // that the balance never drops below 0.
-                    if (cc < 0)
-                        cc = 0;
+                    if (coins < 0)
+                        coins = 0;
 
                     if (cluecount == 0)
                     {
@@ -154,7 +154,7 @@ public class GMscript : MonoBehaviour
     /// </summary>
     public void Hintreveal()
     {
-        if (cc >= 25)
+        if (coins >= 25)
         {
             hintbutton.interactable = true;
 
@@ -170,9 +170,9 @@ public class GMscript : MonoBehaviour
                     threeletterHints[threehintcount - 1].GetComponent<TextMesh>().text = threeletterhinthintis[threehintcount - 1];
                     threehintcount--;
 
-                    cc -= 25;
-                    if (cc < 0)
-                        cc = 0;
+                    coins -= 25;
+                    if (coins < 0)
+                        coins = 0;
                 }
             }
             else if (!fourletterworddone)
@@ -182,9 +182,9 @@ public class GMscript : MonoBehaviour
                     fourletterHints[fourhintcount - 1].GetComponent<TextMesh>().text = fourletterhinthintis[fourhintcount - 1];
                     fourhintcount--;
 
-                    cc -= 25;
-                    if (cc < 0)
-                        cc = 0;
+                    coins -= 25;
+                    if (coins < 0)
+                        coins = 0;
                 }
             }
             // Running out of hints for a word counts as finishing it, so its slots stop accepting
@@ -272,10 +272,10 @@ public class GMscript : MonoBehaviour
         // Clamp and save every frame so any spend elsewhere in this class is persisted without an
         // explicit save call.
         showword.text = currentword;
-        if (cc < 0)
-            cc = 0;
+        if (coins < 0)
+            coins = 0;
 
-        PlayerPrefs.SetInt("Currency", cc);
+        PlayerPrefs.SetInt("Currency", coins);
 
         if (!fourletterworddone)
         {

@@ -107,19 +107,19 @@ public class SpinWheel : MonoBehaviour
         Debug.Log("Prize: " + prize[itemNumber]);
 
         int prizes = prize[itemNumber];
-        int cc = 100;
-        cc = PlayerPrefs.GetInt("Currency");
+        int coins = 100;
+        coins = PlayerPrefs.GetInt("Currency");
         // A prize value of 100 doubles the balance instead of adding 100.
         if (prizes == 100)
         {
-            cc *= 2;
+            coins *= 2;
 
         }
         else
         {
-            cc += prize[itemNumber];
+            coins += prize[itemNumber];
         }
-        PlayerPrefs.SetInt("Currency", cc);
+        PlayerPrefs.SetInt("Currency", coins);
 
         DateTime _date = System.DateTime.Now.Date;
         // Recording the date only after the result stops a reload mid-spin from using up the day.

@@ -13,8 +13,8 @@ public class StreamVideo : MonoBehaviour
     /// </summary>
     public void Playvideo()
     {
-        int rando = PlayerPrefs.GetInt("Currency")+5;
-        PlayerPrefs.SetInt("Currency", rando);
+        int coins = PlayerPrefs.GetInt("Currency")+5;
+        PlayerPrefs.SetInt("Currency", coins);
         Application.OpenURL("https://youtu.be/bA4-FRJ5afc");
     }
 

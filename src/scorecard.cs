@@ -161,20 +161,20 @@ public class scorecard : MonoBehaviour
         }
         else
         {
-            int cc = 0;
-            cc = PlayerPrefs.GetInt("Currency");
+            int coins = 0;
+            coins = PlayerPrefs.GetInt("Currency");
             // A balance below the floor is raised to it, so spending never leaves fewer coins than
             // 100 per open level when this screen loads.
-            if (cc < nextlevel)
+            if (coins < nextlevel)
             {
                 currency.text = nextlevel + " coins";
                 PlayerPrefs.SetInt("Currency", nextlevel);
             }
             else
             {
-                nextlevel = cc;
+                nextlevel = coins;
                 currency.text = nextlevel+ " coins";
-                PlayerPrefs.SetInt("Currency", cc);
+                PlayerPrefs.SetInt("Currency", coins);
             }
         }
         
