@@ -59,13 +59,13 @@ public class Clickcontrol : MonoBehaviour
 
             Debug.Log("Click worked");
 
-            string currentNode = this.GetComponent<TextMesh>().text.ToString();
-            Debug.Log("Text is" + currentNode);
+            string letter = this.GetComponent<TextMesh>().text.ToString();
+            Debug.Log("Text is" + letter);
 
             // Check if it already does not exist
-            if (!GMscript.currentword.Contains(currentNode))
+            if (!GMscript.currentword.Contains(letter))
             {
-                GMscript.currentword = GMscript.currentword + currentNode;
+                GMscript.currentword = GMscript.currentword + letter;
                 Debug.Log("Current word is" + GMscript.currentword);
                 StartCoroutine(checkword());
             }

@@ -39,10 +39,10 @@ public class Clickcontrollevel3 : MonoBehaviour
     {
         // Fraction of bonus words already found, e.g. 4 bonus words with 1 left gives (4-1)/4 =
         // 0.75. When extrawordcounting is 0 it divides by 1 and gives 0.
-        var score = (float)(extrawordcounting - GMScriptlevel3.extrawordslist.Count) / (float)Mathf.Max(extrawordcounting, 1);
+        var value = (float)(extrawordcounting - GMScriptlevel3.extrawordslist.Count) / (float)Mathf.Max(extrawordcounting, 1);
         // Clamp01 keeps the slider in 0..1 even if the list holds more words than
         // extrawordcounting says.
-        extrawords.value = Mathf.Clamp01(score);
+        extrawords.value = Mathf.Clamp01(value);
         countextra.text = string.Empty + (extrawordcounting - GMScriptlevel3.extrawordslist.Count) + " / " + extrawordcounting;
         hining();
     }
@@ -51,13 +51,13 @@ public class Clickcontrollevel3 : MonoBehaviour
         if (!Notificationpanel.activeSelf && !BuyPanel.activeSelf)
         {
             Debug.Log("Click worked");
-            string wordtext = GetComponent<TextMesh>().text.ToString();
-            Debug.Log("Text is" + wordtext);
+            string letter = GetComponent<TextMesh>().text.ToString();
+            Debug.Log("Text is" + letter);
             // A letter tile is appended only once per swipe; any tile whose text already occurs in
             // the word is ignored, so repeated letters cannot be typed.
-            if (!GMScriptlevel3.currentword.Contains(wordtext))
+            if (!GMScriptlevel3.currentword.Contains(letter))
             {
-                GMScriptlevel3.currentword = GMScriptlevel3.currentword + wordtext; Debug.Log("Current word is" + GMScriptlevel3.currentword);
+                GMScriptlevel3.currentword = GMScriptlevel3.currentword + letter; Debug.Log("Current word is" + GMScriptlevel3.currentword);
                 StartCoroutine(checkword());
             }
 

@@ -52,9 +52,9 @@ public class Clickcontrollevel5 : MonoBehaviour
 		// Fraction of extra words found, since found words are removed from the static list.
 		// Example: 4 total with 1 left gives (4 - 1) / 4 = 0.75. With extrawordcounting at 0 it
 		// divides by 1 and gives 0.
-		float percentage = ((float)extrawordcounting - (float)GMScriptlevel5.extrawordslist.Count)/Mathf.Max(extrawordcounting, 1);
+		float value = ((float)extrawordcounting - (float)GMScriptlevel5.extrawordslist.Count)/Mathf.Max(extrawordcounting, 1);
         
-		extrawords.value = Mathf.Clamp01(percentage);
+		extrawords.value = Mathf.Clamp01(value);
 		countextra.text = string.Empty + (extrawordcounting - GMScriptlevel5.extrawordslist.Count) +" / "+ extrawordcounting;
 		// Polled every frame so the level end is caught even when a word is completed outside this
 		// script, such as by hints marking words done.
@@ -69,13 +69,13 @@ public class Clickcontrollevel5 : MonoBehaviour
             if (Notificationpanel.activeSelf == false && BuyPanel.activeSelf == false)
             {
                 Debug.Log("Click worked");
-                string text = GetComponent<TextMesh>().text.ToString();
-                Debug.Log("Text is" + text);
+                string letter = GetComponent<TextMesh>().text.ToString();
+                Debug.Log("Text is" + letter);
                 // Contains works on substrings, so a letter already in the word is never added
                 // twice; a wheel with two equal letters cannot use both.
-                if (!GMScriptlevel5.currentword.Contains(text))
+                if (!GMScriptlevel5.currentword.Contains(letter))
                 {
-                    GMScriptlevel5.currentword += text;
+                    GMScriptlevel5.currentword += letter;
                     Debug.Log("Current word is" + GMScriptlevel5.currentword);
                     StartCoroutine(checkword());
 					
@@ -150,16 +150,16 @@ public class Clickcontrollevel5 : MonoBehaviour
 			}
 			yield return new WaitForSeconds (0.5f);
 
-            for(int parse=0;parse<GMScriptlevel5.extrawordslist.Count;parse++)
+            for(int i=0;i<GMScriptlevel5.extrawordslist.Count;i++)
             {
-                if(GMScriptlevel5.currentword==GMScriptlevel5.extrawordslist[parse])
+                if(GMScriptlevel5.currentword==GMScriptlevel5.extrawordslist[i])
                 {
                     found = true;
                     matka.SetActive(true);
                     GMScriptlevel5.coins = GMScriptlevel5.coins + 5;
 					// The matched extra word is removed, so it pays its 5 coins once and the
 					// slider in Update moves forward.
-					GMScriptlevel5.extrawordslist.Remove (GMScriptlevel5.extrawordslist [parse]);
+					GMScriptlevel5.extrawordslist.Remove (GMScriptlevel5.extrawordslist [i]);
                     popup.SetActive(true);
                     popuptext.text = "Extra word!";
 

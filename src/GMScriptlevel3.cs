@@ -336,7 +336,7 @@ public class GMScriptlevel3 : MonoBehaviour
     /// <summary>
     /// The loading operation is started but never awaited or activated from here.
     /// </summary>
-    IEnumerator LoadAysncronously(int scene)
+    IEnumerator LoadAsynchronously(int scene)
     {
         Debug.Log("here load");
         yield return new WaitForSeconds(2.0f);

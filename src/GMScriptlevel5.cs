@@ -365,13 +365,13 @@ public class GMScriptlevel5 : MonoBehaviour
 
 
 	/// <summary>
-	/// Waits two seconds before loading scene index a in the background.
+	/// Waits two seconds before loading that scene in the background.
 	/// </summary>
-	IEnumerator LoadAysncronously (int a)
+	IEnumerator LoadAsynchronously (int scene)
 	{
         Debug.Log("here load");
         yield return new WaitForSeconds(2);
-        AsyncOperation operation = SceneManager.LoadSceneAsync(a);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(scene);
         yield return null;
 	}
 

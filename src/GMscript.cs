@@ -371,11 +371,11 @@ public class GMscript : MonoBehaviour
         }
     }
 
-    IEnumerator LoadAysncronously(int a)
+    IEnumerator LoadAsynchronously(int scene)
     {
         Debug.Log("here load");
         yield return new WaitForSeconds(2f);
-        AsyncOperation operation = SceneManager.LoadSceneAsync(a);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(scene);
         yield return null;
     }
 

@@ -16,17 +16,17 @@ public class LevelLoader : MonoBehaviour
     {
     }
 
-    public void LoadLevelPlay(int a)
+    public void LoadLevelPlay(int scene)
     {   
         Debug.Log("here");
-        StartCoroutine(LoadAysncronously(a));
+        StartCoroutine(LoadAsynchronously(scene));
     }
 
-    IEnumerator LoadAysncronously(int a)
+    IEnumerator LoadAsynchronously(int scene)
     {
         loadingscreen.SetActive(true);
         Debug.Log("here load");
-        AsyncOperation operation = SceneManager.LoadSceneAsync(a);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(scene);
         while (!operation.isDone)
         {
             // Async loading stops reporting at 0.9 until activation, so dividing by 0.9 makes the

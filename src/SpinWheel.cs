@@ -24,12 +24,12 @@ public class SpinWheel : MonoBehaviour
 
     private void Start()
     {
-        DateTime _date = System.DateTime.Now.Date;
+        DateTime today = System.DateTime.Now.Date;
 
         if (PlayerPrefs.HasKey("setdate1"))
         {
             // Two-digit year, month and day; equal strings mean a spin was already used today.
-            string currentdate = _date.Date.ToString("yy-MM-dd");
+            string currentdate = today.Date.ToString("yy-MM-dd");
             string date1 = PlayerPrefs.GetString("setdate1");
             if (currentdate.Equals(date1))
             {
@@ -121,9 +121,9 @@ public class SpinWheel : MonoBehaviour
         }
         PlayerPrefs.SetInt("Currency", coins);
 
-        DateTime _date = System.DateTime.Now.Date;
+        DateTime today = System.DateTime.Now.Date;
         // Recording the date only after the result stops a reload mid-spin from using up the day.
-        PlayerPrefs.SetString("setdate1", _date.Date.ToString("yy-MM-dd"));
+        PlayerPrefs.SetString("setdate1", today.Date.ToString("yy-MM-dd"));
 
         coin1.SetActive(true);
         yield return new WaitForSeconds(0.7f);

@@ -18,41 +18,40 @@ public class openlevels : MonoBehaviour
     
     void Start()
     {
-        // Shadows the button list field; this.level below refers to the list. With no saved value
-        // GetInt returns 0, which counts as level 1 open.
-        int level = Mathf.Max(PlayerPrefs.GetInt("openlevel"), 1);
+        // With no saved value GetInt returns 0, which counts as level 1 open.
+        int openlevel = Mathf.Max(PlayerPrefs.GetInt("openlevel"), 1);
         // Six levels per page: open level 7–12 shows page 1, 13–18 page 2, and anything above 42
         // page 7.
-        if (level > 42)
+        if (openlevel > 42)
         {
             levelist[7].SetActive(true);
         }
         else
-        if (level > 36)
+        if (openlevel > 36)
         {
             levelist[6].SetActive(true);
         }
          else
-        if (level > 30)
+        if (openlevel > 30)
         {
             levelist[5].SetActive(true);
         }
          else
-        if (level >24 )
+        if (openlevel >24 )
         {
             levelist[4].SetActive(true);
         }
         else
-        if (level >18)
+        if (openlevel >18)
         {
             levelist[3].SetActive(true);
         }
         else
-        if (level >12)
+        if (openlevel >12)
         {
             levelist[2].SetActive(true);
         }
-        else if (level > 6)
+        else if (openlevel > 6)
         {
             levelist[1].SetActive(true);
         }
@@ -61,9 +60,9 @@ public class openlevels : MonoBehaviour
             levelist[0].SetActive(true);
         }
 
-        Debug.Log("Openlevel="+level);
+        Debug.Log("Openlevel="+openlevel);
         //star
-        for (int i = 0; i < level; i++)
+        for (int i = 0; i < openlevel; i++)
         {
             int j = i + 1;
             int stars1 = PlayerPrefs.GetInt("stars" + j);
@@ -83,26 +82,26 @@ public class openlevels : MonoBehaviour
             }
         }
 
-        for (int i = level; i < this.level.Count; i++)
+        for (int i = openlevel; i < level.Count; i++)
         {
             // Alpha 0 hides the stars of locked levels.
             stars[i].GetComponent<Image>().color = new Color32(255, 255, 225, 0);
         }
 
         //level
-        for (int i = 0; i < level; i++)
+        for (int i = 0; i < openlevel; i++)
         {
-            this.level[i].interactable = true;
+            level[i].interactable = true;
             fox[i].SetActive(false);
         }
         
-        for (int i = level; i < this.level.Count; i++)
+        for (int i = openlevel; i < level.Count; i++)
         {
-            this.level[i].interactable = false;
+            level[i].interactable = false;
             fox[i].SetActive(false);
         }
 
-        fox[level - 1].SetActive(true);
+        fox[openlevel - 1].SetActive(true);
     }
 
     void Update()

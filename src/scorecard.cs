@@ -12,12 +12,12 @@ public class scorecard : MonoBehaviour
     void Start()
     {
         int score = 0;
-        int nextlevel=0;
+        int coinfloor=0;
         if (PlayerPrefs.HasKey("openlevel"))
         {
-            nextlevel = PlayerPrefs.GetInt("openlevel");
+            coinfloor = PlayerPrefs.GetInt("openlevel");
             // Coin floor is 100 per open level: open level 5 means at least 500 coins.
-            nextlevel = nextlevel * 100;
+            coinfloor = coinfloor * 100;
         }
 
         if (!PlayerPrefs.HasKey("Level1"))
@@ -156,8 +156,8 @@ public class scorecard : MonoBehaviour
         // First run gets the floor as the starting balance.
         if (!PlayerPrefs.HasKey("Currency"))
         {
-            currency.text = nextlevel+ " coins";
-            PlayerPrefs.SetInt("Currency", nextlevel);
+            currency.text = coinfloor+ " coins";
+            PlayerPrefs.SetInt("Currency", coinfloor);
         }
         else
         {
@@ -165,15 +165,15 @@ public class scorecard : MonoBehaviour
             coins = PlayerPrefs.GetInt("Currency");
             // A balance below the floor is raised to it, so spending never leaves fewer coins than
             // 100 per open level when this screen loads.
-            if (coins < nextlevel)
+            if (coins < coinfloor)
             {
-                currency.text = nextlevel + " coins";
-                PlayerPrefs.SetInt("Currency", nextlevel);
+                currency.text = coinfloor + " coins";
+                PlayerPrefs.SetInt("Currency", coinfloor);
             }
             else
             {
-                nextlevel = coins;
-                currency.text = nextlevel+ " coins";
+                coinfloor = coins;
+                currency.text = coinfloor+ " coins";
                 PlayerPrefs.SetInt("Currency", coins);
             }
         }
