@@ -59,7 +59,7 @@ public class Clickcontrol : MonoBehaviour
 
             Debug.Log("Click worked");
 
-            string letter = this.GetComponent<TextMesh>().text.ToString();
+            string letter = GetComponent<TextMesh>().text;
             Debug.Log("Text is" + letter);
 
             // Check if it already does not exist
@@ -227,7 +227,6 @@ public class Clickcontrol : MonoBehaviour
 
                     else
                     {
-                        GMscript.currentword = "Wrong!";
                         GMscript.currentword = string.Empty;
                         if (GMscript.coins > 0)
                         {
@@ -317,8 +316,7 @@ public class Clickcontrol : MonoBehaviour
     /// </summary>
     public IEnumerator checkover()
     {
-        int x = PlayerPrefs.GetInt("openlevel");
-        Debug.Log("home openlevel" + x);
+        Debug.Log("home openlevel" + PlayerPrefs.GetInt("openlevel"));
         yield return new WaitForSeconds(1f);
         Gamecomplete.SetActive(true);
         Debug.Log("Level is" + level);

@@ -13,15 +13,15 @@ public class Clickcontrollevel3 : MonoBehaviour
     public string threefinalworld, twofinalworld;
     private GameObject lineobj;
     public GameObject popup;
-    public UnityEngine.UI.Text popuptext;
+    public Text popuptext;
     public GameObject matka, Notificationpanel, BuyPanel;
     public Material chalkpowder;
     public GameObject Gamecomplete;
     public GameObject star1, star2, star3;
     public int level;
-    public UnityEngine.UI.Text countextra;
+    public Text countextra;
     public static int openlevel;
-    public UnityEngine.UI.Slider extrawords;
+    public Slider extrawords;
     public int extrawordcounting;
     public static bool checkedifover;
     // Start is called before the first frame update
@@ -39,7 +39,7 @@ public class Clickcontrollevel3 : MonoBehaviour
     {
         // Fraction of bonus words already found, e.g. 4 bonus words with 1 left gives (4-1)/4 =
         // 0.75. When extrawordcounting is 0 it divides by 1 and gives 0.
-        var value = (float)(extrawordcounting - GMScriptlevel3.extrawordslist.Count) / (float)Mathf.Max(extrawordcounting, 1);
+        var value = (float)(extrawordcounting - GMScriptlevel3.extrawordslist.Count) / Mathf.Max(extrawordcounting, 1);
         // Clamp01 keeps the slider in 0..1 even if the list holds more words than
         // extrawordcounting says.
         extrawords.value = Mathf.Clamp01(value);
@@ -51,7 +51,7 @@ public class Clickcontrollevel3 : MonoBehaviour
         if (!Notificationpanel.activeSelf && !BuyPanel.activeSelf)
         {
             Debug.Log("Click worked");
-            string letter = GetComponent<TextMesh>().text.ToString();
+            string letter = GetComponent<TextMesh>().text;
             Debug.Log("Text is" + letter);
             // A letter tile is appended only once per swipe; any tile whose text already occurs in
             // the word is ignored, so repeated letters cannot be typed.
@@ -188,9 +188,6 @@ public class Clickcontrollevel3 : MonoBehaviour
                     }
                     else
                     {
-                        // The "Wrong!" value is overwritten by the next line at once, so it is
-                        // never shown.
-                        GMScriptlevel3.currentword = "Wrong!";
                         GMScriptlevel3.currentword = string.Empty;
                         // A wrong three-letter word costs one coin but never takes the balance
                         // below zero.
@@ -265,8 +262,7 @@ public class Clickcontrollevel3 : MonoBehaviour
     /// </summary>
     public IEnumerator checkover()
     {
-        int x = PlayerPrefs.GetInt("openlevel");
-        Debug.Log("home openlevel" + x);
+        Debug.Log("home openlevel" + PlayerPrefs.GetInt("openlevel"));
 
         yield return new WaitForSeconds(1.0f); Gamecomplete.SetActive(true);
         Debug.Log("Level is" + level);

@@ -52,7 +52,7 @@ public class Clickcontrollevel5 : MonoBehaviour
 		// Fraction of extra words found, since found words are removed from the static list.
 		// Example: 4 total with 1 left gives (4 - 1) / 4 = 0.75. With extrawordcounting at 0 it
 		// divides by 1 and gives 0.
-		float value = ((float)extrawordcounting - (float)GMScriptlevel5.extrawordslist.Count)/Mathf.Max(extrawordcounting, 1);
+		float value = ((float)extrawordcounting - GMScriptlevel5.extrawordslist.Count)/Mathf.Max(extrawordcounting, 1);
         
 		extrawords.value = Mathf.Clamp01(value);
 		countextra.text = string.Empty + (extrawordcounting - GMScriptlevel5.extrawordslist.Count) +" / "+ extrawordcounting;
@@ -69,7 +69,7 @@ public class Clickcontrollevel5 : MonoBehaviour
             if (Notificationpanel.activeSelf == false && BuyPanel.activeSelf == false)
             {
                 Debug.Log("Click worked");
-                string letter = GetComponent<TextMesh>().text.ToString();
+                string letter = GetComponent<TextMesh>().text;
                 Debug.Log("Text is" + letter);
                 // Contains works on substrings, so a letter already in the word is never added
                 // twice; a wheel with two equal letters cannot use both.
@@ -137,7 +137,7 @@ public class Clickcontrollevel5 : MonoBehaviour
                 {
                     this.setpink();
                 }
-                lineobj = Instantiate(perline, transform) as GameObject;
+                lineobj = Instantiate(perline, transform);
 				GMScriptlevel5.previous = center.transform.position;
 				aud.clip = chalk;
 				aud.Play ();
@@ -210,8 +210,6 @@ public class Clickcontrollevel5 : MonoBehaviour
                     }
                     else
                     {
-                        // The first assignment is overwritten at once, so "Wrong!" is never seen.
-                        GMScriptlevel5.currentword = "Wrong!";
                         GMScriptlevel5.currentword = string.Empty;
                         // A wrong five-letter word costs one coin, never taking the balance below
                         // 0.
@@ -336,9 +334,7 @@ public class Clickcontrollevel5 : MonoBehaviour
 		
 		
   
-        // Read only for logging; the unlock check below reads the value again.
-        int openLevelHome = PlayerPrefs.GetInt("openlevel");
-        Debug.Log("home openlevel" + openLevelHome);
+        Debug.Log("home openlevel" + PlayerPrefs.GetInt("openlevel"));
         yield return new WaitForSeconds(1);
 		Gamecomplete.SetActive (true);
 		Debug.Log ("Level is" + level);

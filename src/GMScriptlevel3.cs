@@ -12,7 +12,7 @@ public class GMScriptlevel3 : MonoBehaviour
 {
     public static string currentword;
     public GameObject BuyPanel, Notificationpanel;
-    public UnityEngine.UI.Text showword;
+    public Text showword;
     public static bool twoletterword;
     public static bool threeletterword;
     public GameObject[] twoletters, threeletters;
@@ -202,18 +202,14 @@ public class GMScriptlevel3 : MonoBehaviour
     }
     public void Shuffle()
     {
-        int a = 0;
-        Animator anim = Letters[a].GetComponent<Animator>();
-        for (a = 0; a < Letters.Length; a++)
+        for (int i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[a].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", false);
         }
-        a = 0;
-        anim = Letters[a].GetComponent<Animator>();
-        for (a = 0; a < Letters.Length; a++)
+        for (int i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[a].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", true);
         }
 
@@ -222,11 +218,9 @@ public class GMScriptlevel3 : MonoBehaviour
     IEnumerator Stopanim()
     {
         int i = 0;
-        Animator anim = Letters[i].GetComponent<Animator>();
 
         yield return new WaitForSeconds(1f);
-        string first;
-        first = Letters[0].GetComponent<TextMesh>().text;
+        string first = Letters[0].GetComponent<TextMesh>().text;
         for (i = 0; i < Letters.Length - 1; i++)
         {
             Letters[i].GetComponent<TextMesh>().text = Letters[i + 1].GetComponent<TextMesh>().text;
@@ -235,7 +229,7 @@ public class GMScriptlevel3 : MonoBehaviour
 
         for (i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[i].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", false);
         }
         yield return new WaitForSeconds(0f);
@@ -257,7 +251,7 @@ public class GMScriptlevel3 : MonoBehaviour
                 {
                     // This reads currentword, so it must still hold the solved word; checkword's
                     // clearing runs only after its delay.
-                    twoletters[i].gameObject.GetComponent<TextMesh>().text = (currentword.ToCharArray()[i]) + string.Empty;
+                    twoletters[i].GetComponent<TextMesh>().text = currentword[i] + string.Empty;
                 }
                 twoletterworddone = true; currentword = string.Empty;
             }
@@ -268,7 +262,7 @@ public class GMScriptlevel3 : MonoBehaviour
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    threeletters[i].gameObject.GetComponent<TextMesh>().text = (currentword.ToCharArray()[i]) + string.Empty;
+                    threeletters[i].GetComponent<TextMesh>().text = currentword[i] + string.Empty;
                 }
                 currentword = string.Empty;
                 threeletterworddone = true;

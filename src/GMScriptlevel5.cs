@@ -221,18 +221,14 @@ public class GMScriptlevel5 : MonoBehaviour
     /// </summary>
     public void Shuffle()
     {
-        int i = 0;
-        Animator anim = Letters[i].GetComponent<Animator>();
-        for (i = 0; i < Letters.Length; i++)
+        for (int i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[i].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", false);
         }
-        i = 0;
-        anim = Letters[i].GetComponent<Animator>();
-        for (i = 0; i < Letters.Length; i++)
+        for (int i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[i].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", true);
         }
         StartCoroutine(Stopanim());
@@ -244,7 +240,6 @@ public class GMScriptlevel5 : MonoBehaviour
     IEnumerator Stopanim()
     {
         int i = 0;
-        Animator anim = Letters[i].GetComponent<Animator>();
         yield return new WaitForSeconds(1);
         string first = Letters[0].GetComponent<TextMesh>().text;
         for (i=0; i< Letters.Length - 1; i++)
@@ -255,7 +250,7 @@ public class GMScriptlevel5 : MonoBehaviour
         i = 0;
         while (i < Letters.Length)
         {
-            anim = Letters[i].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", false);
             i++;
         }
@@ -279,7 +274,7 @@ public class GMScriptlevel5 : MonoBehaviour
             {
                 // Reads the letters from currentword, so it must run before currentword is cleared
                 // and while it still holds the matched word.
-                fourletters[i].gameObject.GetComponent<TextMesh>().text = (currentword.ToCharArray())[i] + string.Empty;
+                fourletters[i].GetComponent<TextMesh>().text = currentword[i] + string.Empty;
             }
             fourletterworddone = true;
             currentword = string.Empty;
@@ -289,7 +284,7 @@ public class GMScriptlevel5 : MonoBehaviour
         {
             for (int i = 0; i < 3; i++)
             {
-                threeletters[i].gameObject.GetComponent<TextMesh>().text = (currentword.ToCharArray())[i] + string.Empty;
+                threeletters[i].GetComponent<TextMesh>().text = currentword[i] + string.Empty;
             }
             currentword = string.Empty;
             threeletterworddone = true;
@@ -298,7 +293,7 @@ public class GMScriptlevel5 : MonoBehaviour
         {
             for (int i = 0; i < 5; i++)
             {
-                fiveletters[i].gameObject.GetComponent<TextMesh>().text = (currentword.ToCharArray())[i] + string.Empty;
+                fiveletters[i].GetComponent<TextMesh>().text = currentword[i] + string.Empty;
             }
             currentword = string.Empty;
             fiveletterworddone = true;

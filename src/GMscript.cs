@@ -222,19 +222,14 @@ public class GMscript : MonoBehaviour
     /// </summary>
     public void Shuffle()
     {
-        int i = 0;
-        Animator anim = Letters[i].GetComponent<Animator>();
-
-        for (i = 0; i < Letters.Length; i++)
+        for (int i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[i].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", false);
         }
-        i = 0;
-        anim = Letters[i].GetComponent<Animator>();
-        for (i = 0; i < Letters.Length; i++)
+        for (int i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[i].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", true);
         }
 
@@ -248,7 +243,6 @@ public class GMscript : MonoBehaviour
     IEnumerator Stopanim()
     {
         int i = 0;
-        Animator anim = Letters[i].GetComponent<Animator>();
         yield return new WaitForSeconds(1f);
 
         string first = Letters[0].GetComponent<TextMesh>().text;
@@ -260,7 +254,7 @@ public class GMscript : MonoBehaviour
 
         for (i = 0; i < Letters.Length; i++)
         {
-            anim = Letters[i].GetComponent<Animator>();
+            Animator anim = Letters[i].GetComponent<Animator>();
             anim.SetBool("shuffle", false);
         }
         yield return new WaitForSeconds(0f);
@@ -285,7 +279,7 @@ public class GMscript : MonoBehaviour
                 // fewer throws an index error.
                 for (int i = 0; i < 4; i++)
                 {
-                    fourletters[i].gameObject.GetComponent<TextMesh>().text = ("" + currentword.ToCharArray()[i]) + "";
+                    fourletters[i].GetComponent<TextMesh>().text = currentword[i] + "";
                 }
                 fourletterworddone = true;
                 // Clearing the word stops the same letters also filling the three-letter slots in
@@ -299,7 +293,7 @@ public class GMscript : MonoBehaviour
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    threeletters[i].gameObject.GetComponent<TextMesh>().text = ("" + currentword.ToCharArray()[i]) + "";
+                    threeletters[i].GetComponent<TextMesh>().text = currentword[i] + "";
                 }
                 currentword = string.Empty;
                 threeletterworddone = true;

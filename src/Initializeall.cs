@@ -32,7 +32,7 @@ public class Initializeall : MonoBehaviour
             // indexing throws. Example: openlevel 3 enables items 0 and 1.
             for (int i = 0; i < Clickcontrol.openlevel - 1; i++)
             {
-                wordlist[i].gameObject.SetActive(true);
+                wordlist[i].SetActive(true);
             }
         }
 

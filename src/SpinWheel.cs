@@ -24,12 +24,12 @@ public class SpinWheel : MonoBehaviour
 
     private void Start()
     {
-        DateTime today = System.DateTime.Now.Date;
+        DateTime today = DateTime.Now.Date;
 
         if (PlayerPrefs.HasKey("setdate1"))
         {
             // Two-digit year, month and day; equal strings mean a spin was already used today.
-            string currentdate = today.Date.ToString("yy-MM-dd");
+            string currentdate = today.ToString("yy-MM-dd");
             string date1 = PlayerPrefs.GetString("setdate1");
             if (currentdate.Equals(date1))
             {
@@ -107,8 +107,7 @@ public class SpinWheel : MonoBehaviour
         Debug.Log("Prize: " + prize[itemNumber]);
 
         int prizes = prize[itemNumber];
-        int coins = 100;
-        coins = PlayerPrefs.GetInt("Currency");
+        int coins = PlayerPrefs.GetInt("Currency");
         // A prize value of 100 doubles the balance instead of adding 100.
         if (prizes == 100)
         {
@@ -121,9 +120,9 @@ public class SpinWheel : MonoBehaviour
         }
         PlayerPrefs.SetInt("Currency", coins);
 
-        DateTime today = System.DateTime.Now.Date;
+        DateTime today = DateTime.Now.Date;
         // Recording the date only after the result stops a reload mid-spin from using up the day.
-        PlayerPrefs.SetString("setdate1", today.Date.ToString("yy-MM-dd"));
+        PlayerPrefs.SetString("setdate1", today.ToString("yy-MM-dd"));
 
         coin1.SetActive(true);
         yield return new WaitForSeconds(0.7f);

@@ -85,7 +85,7 @@ public class openlevels : MonoBehaviour
         for (int i = openlevel; i < level.Count; i++)
         {
             // Alpha 0 hides the stars of locked levels.
-            stars[i].GetComponent<Image>().color = new Color32(255, 255, 225, 0);
+            stars[i].color = new Color32(255, 255, 225, 0);
         }
 
         //level

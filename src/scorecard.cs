@@ -60,7 +60,6 @@ public class scorecard : MonoBehaviour
         }
         else
         {
-            int a = PlayerPrefs.GetInt("Level4");
             score = PlayerPrefs.GetInt("Level4");
             level4score.text = score + "";
         } 
@@ -161,8 +160,7 @@ public class scorecard : MonoBehaviour
         }
         else
         {
-            int coins = 0;
-            coins = PlayerPrefs.GetInt("Currency");
+            int coins = PlayerPrefs.GetInt("Currency");
             // A balance below the floor is raised to it, so spending never leaves fewer coins than
             // 100 per open level when this screen loads.
             if (coins < coinfloor)
@@ -172,8 +170,7 @@ public class scorecard : MonoBehaviour
             }
             else
             {
-                coinfloor = coins;
-                currency.text = coinfloor+ " coins";
+                currency.text = coins + " coins";
                 PlayerPrefs.SetInt("Currency", coins);
             }
         }
