@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// The engine's part: registers the scenes, loads scene 0 and runs the commands of ../shared/JOBS.md
+/// The engine's part: registers the scenes, loads scene 0 and runs the typed commands
 /// (wait S, show, press NAME, enter L, release, quit).
 /// </summary>
 public static class Host

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, started from the example host.</summary>
+/// <summary>One test a job of the game, started from the example host.</summary>
 public class JobTests : Play
 {
     public static TheoryData<int, string, int, string, string> Kinds = new TheoryData<int, string, int, string, string>
